@@ -92,7 +92,8 @@ public class Board : MonoBehaviour
                 break;
 
             case TurnPhase.BUY:
-                if (squares[xPos, yPos].GetColour() == Color.green)
+                // The buy menu closes only once a piece is paid for, so an open menu places nothing.
+                if (squares[xPos, yPos].GetColour() == Color.green && !buyMenu.menu.activeSelf)
                 {
                     
                     // Green in BUY is only painted by ShowSpawns, which sets selectedPiece to a
@@ -178,7 +179,8 @@ public class Board : MonoBehaviour
                        && teamMoveX >= 0
                        && teamMoveY < board.GetLength(1)
                        && teamMoveY >= 0
-                       && board[teamMoveX, teamMoveY] != null)
+                       && board[teamMoveX, teamMoveY] != null
+                       && !GameLoop.getInstance().GetActivePlayer().OwnsPiece(board[teamMoveX, teamMoveY]))
                     {
                         ChangeColour(teamMoveX, teamMoveY, Color.red);
                     }
@@ -281,11 +283,16 @@ public class Board : MonoBehaviour
     {
         if(selectedPiece != null)
         {
-            int pieceIndex = ((SpawnPoint)selectedPiece).pieceToSpawn;
-            // Pays back the cost of the piece chosen in the menu, which SetPiece took earlier.
-            GameLoop.getInstance().GetActivePlayer().Gold += ((SpawnPoint)selectedPiece).pieces[pieceIndex].GetComponent<Piece>().cost;
-            GameLoop.getInstance().UpdatePlayerGold();
-            ResetSquares();
+            // Pays back the cost of the piece chosen in the menu, which SetPiece took earlier when
+            // it closed the menu; while the menu is open nothing was paid.
+            if(!buyMenu.menu.activeSelf)
+            {
+                int pieceIndex = ((SpawnPoint)selectedPiece).pieceToSpawn;
+                GameLoop.getInstance().GetActivePlayer().Gold += ((SpawnPoint)selectedPiece).pieces[pieceIndex].GetComponent<Piece>().cost;
+                GameLoop.getInstance().UpdatePlayerGold();
+            }
+            // Disable also resets the squares, and closes the menu so nothing is paid after the cancel.
+            buyMenu.Disable();
         }
     }
 

@@ -82,7 +82,8 @@ public class GameTests
         Play(Opening);
         Play("3 5");
         Assert.Equal(Color.yellow, Tile(3, 5));
-        Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.red }, new[] { Tile(3, 4), Tile(2, 5), Tile(4, 5), Tile(3, 6) });
+        // (3, 6) is player 2's own spawn: within reach, yet not red.
+        Assert.Equal(new[] { Color.green, Color.green, Color.green, Color.black }, new[] { Tile(3, 4), Tile(2, 5), Tile(4, 5), Tile(3, 6) });
         Assert.Equal(Color.black, Tile(3, 3));
 
         Play("3 5");
@@ -151,7 +152,13 @@ public class GameTests
         Assert.True(scene.buyMenu.menu.activeSelf);
         Assert.Equal("3 3", Gold());
 
-        Play("eye", "0 0");
+        // Nothing was paid, so the green square places nothing, and the cancel pays nothing back.
+        Play("4 0");
+        Assert.True(At(4, 0) == null);
+        Assert.False(scene.buyMenu.menu.activeSelf);
+        Assert.Equal("3 3", Gold());
+
+        Play("3 0", "eye", "0 0");
         Assert.False(scene.buyMenu.menu.activeSelf);
         Assert.Equal("3 3", Gold());
 
