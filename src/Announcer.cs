@@ -27,13 +27,13 @@ public class Announcer : MonoBehaviour
         instance = this;
     }
 
-    public void PlayMove(int num)
+    public void PlayMove(int playerNum)
     {
         // Numbers other than 1 or 2 play nothing.
-        if(num == 1)
+        if(playerNum == 1)
         {
             audioSource.PlayOneShot(player1Move);
-        }else if (num == 2)
+        }else if (playerNum == 2)
         {
             audioSource.PlayOneShot(player2Move);
         }

@@ -32,9 +32,9 @@ public class Board : MonoBehaviour
             for (int y = 0; y < 7; y++)
             {
                 Vector3 pos = new Vector3(x, y, 0);
-                GameObject temp = Instantiate(square, pos, Quaternion.identity, transform);
-                temp.GetComponent<Square>().SetPosition(x, y);
-                squares[x, y] = temp.GetComponent<Square>();
+                GameObject newSquare = Instantiate(square, pos, Quaternion.identity, transform);
+                newSquare.GetComponent<Square>().SetPosition(x, y);
+                squares[x, y] = newSquare.GetComponent<Square>();
             }
         }
         buyMenu = GameObject.FindGameObjectWithTag("BuyMenu").GetComponent<BuyMenu>();
